@@ -1,4 +1,5 @@
 using UnityEngine;
+using SRNetwork;
 
 /// <summary>
 /// Holds the server start-up info; isLoadSuccess is static so it stays true once any response has

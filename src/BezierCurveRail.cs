@@ -193,7 +193,7 @@ public class BezierCurveRail : MonoBehaviour
 			if (i % 4 == 0) vecUV[i] = new Vector2(0f, 0f);
 			else if (i % 4 == 1) vecUV[i] = new Vector2(1f, 0f);
 			else if (i % 4 == 2) vecUV[i] = new Vector2(0f, 1f);
-			else if (i % 5 == 3) vecUV[i] = new Vector2(1f, 1f);
+			else if (i % 4 == 3) vecUV[i] = new Vector2(1f, 1f);
 		}
 
 		int[] nTriangles = new int[(vecBezierCurve.Length - 1) * 6];

@@ -52,7 +52,7 @@ public class Menu_Tutorial_Epilogue : MonoBehaviour
     public ImageFade LastCut_HappyBomb;
 
     //특정 텍스트
-    public TutorialDescriptionComponent TalkText;
+    public NarrationTextController TalkText;
 
 
     //////////////////////////////////////////////////////////////////////////////////////////////////////////////////

@@ -219,7 +219,8 @@ public class SoundManager : SingletoneMonobehaviour<SoundManager>
 		{
 			if (IsStream == false)
 			{
-				if (_RegisterBank(soundIndex) == null)
+				data = _RegisterBank(soundIndex);
+				if (data == null)
 					return 0;		//등록 실패했으면 0을 리턴.
 			}
 		}

@@ -40,6 +40,7 @@ public class TutorialController : MonoBehaviour
         TutorialView vTutorialView = SingletoneMonobehaviour<TutorialManager>.Instance.InstanceView;
         // Master path: the locale id and character come from the data table row for iID.
         static_tutorial_master_item vElement = Singletone<DataTableManager>.Instance.tutorial_master_DataTable.GetData(iID);
+        mTutorialElement = vElement;
 
         //준비된 튜토리얼 표시
         switch (vElement.dataType)
@@ -91,6 +92,7 @@ public class TutorialController : MonoBehaviour
     {
         //기본 준비
         TutorialView vTutorialView = SingletoneMonobehaviour<TutorialManager>.Instance.InstanceView;
+        mTutorialElement = new static_tutorial_master_item { dataType = iDataType, locale_id = iLocale, character_id = iCharacterId };
 
         //준비된 튜토리얼 표시
         switch (iDataType)
@@ -197,7 +199,7 @@ public class TutorialController : MonoBehaviour
             return;
         }
 
-
+        SingletoneMonobehaviour<TutorialManager>.Instance.RequestNextTutorial();
     }
 
     /// <summary>

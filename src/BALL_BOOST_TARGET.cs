@@ -1,0 +1,8 @@
+public enum BALL_BOOST_TARGET
+{
+	HP,
+	ATTACK,
+	DEFENCE,
+	TECH,
+	LUCK,
+}

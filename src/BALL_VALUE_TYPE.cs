@@ -1,0 +1,8 @@
+public enum BALL_VALUE_TYPE
+{
+	HP,
+	ATTACK,
+	DEFENCE,
+	SP,
+	LUCK,
+}

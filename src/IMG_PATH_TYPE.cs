@@ -1,0 +1,4 @@
+public enum IMG_PATH_TYPE
+{
+	FIELDLEVEL_IMG,
+}

@@ -1,0 +1,8 @@
+namespace SRNetwork
+{
+	public enum PACKET_TYPE
+	{
+		GET,
+		POST,
+	}
+}

@@ -1,0 +1,4 @@
+public enum UPGRADE_TYPE
+{
+	EQUIP_LEVELUP,
+}

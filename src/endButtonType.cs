@@ -1,0 +1,6 @@
+public enum endButtonType
+{
+	NEXT,
+	HIGHLIGHT,
+	SKIP,
+}

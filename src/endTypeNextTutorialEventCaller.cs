@@ -1,0 +1,5 @@
+public enum endTypeNextTutorialEventCaller
+{
+	CLICK_HIGHLIGHT,
+	CLICK_BG,
+}
