@@ -61,7 +61,7 @@ public class ScrollViewHelper : MonoBehaviour
             h -= content_h;
             item.RectTransform.localPosition = new Vector3(w, h, item.RectTransform.localPosition.z);
             // Each item steps down by its own height plus its height with sub items, less a
-            // quarter of its own height, e.g. 40 and 100 move h by 40+100-10=150.
+            // quarter of its own height, e.g. 40 and 100 move h by 40+100-10=130.
             h -= (item.GetItemHeightWithSubItems() - (content_h * 0.25f));
         }
     }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,9 +5,6 @@ using K = Dlg_Awake_Popup.AWAKE_EXCEPTION_KIND;
 
 public class AwakePopupTests : GameTest
 {
-	internal static void Set(object o, string field, object v) =>
-		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v);
-
 	[Fact]
 	public void LocalizedTextsRetryAndQuit()
 	{

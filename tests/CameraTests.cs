@@ -42,7 +42,7 @@ public class CameraTests : GameTest
 		cam.transform.rotation = Quaternion.Euler(30, 45, 10);
 		var l = Make<LookBackController>();
 		l.transform.position = new Vector3(5, 2, 1);
-		AwakePopupTests.Set(l, "_camera", cam.GetComponent<Camera>());
+		Set(l, "_camera", cam.GetComponent<Camera>());
 		Frames(1);
 		Assert.True((l.transform.forward - cam.transform.forward).magnitude < 1e-4f);
 		Assert.True((l.transform.up - cam.transform.up).magnitude < 1e-4f);

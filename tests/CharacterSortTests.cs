@@ -1,16 +1,10 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class CharacterSortTests : GameTest
 {
-	internal static void Set(object o, string field, object value)
-	{
-		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
-	}
-
 	readonly Character_Sort sort;
 	readonly Text label;
 	readonly Button up, down;

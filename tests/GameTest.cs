@@ -46,6 +46,14 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
+	/// Sets a private serialized field, as the editor does.
+	/// </summary>
+	protected static void Set(object o, string field, object value)
+	{
+		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
+	}
+
+	/// <summary>
 	/// Runs frames until the condition holds, for replies that arrive from another thread.
 	/// </summary>
 	protected static void RunUntil(Func<bool> condition, int maxFrames = 500)

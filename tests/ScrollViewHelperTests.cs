@@ -16,7 +16,7 @@ public class ScrollViewHelperTests : GameTest
 		Make<ResourceManager>();
 		var s = Make<ScrollViewHelper>();
 		var c = (RectTransform)new GameObject("c", typeof(RectTransform)).transform;
-		CharacterSortTests.Set(s, "_content", c);
+		Set(s, "_content", c);
 		BaseListItem a = Item(20, 40), b = Item(40, 20);
 		a.SubItems.Add(Item(10, 60));
 		s.AddItem(a);
