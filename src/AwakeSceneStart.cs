@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -16,7 +17,7 @@ public class AwakeSceneStart : MonoBehaviour
 
 	public RESULT Result { get; private set; }
 
-	void Start()
+	IEnumerator Start()
 	{
 		GameObject managers = new GameObject(StaticValues.Strings.ROOT_OF_MANAGERS_NAME);
 		managers.AddComponent<ResourceManager>();
@@ -25,8 +26,13 @@ public class AwakeSceneStart : MonoBehaviour
 		managers.AddComponent<SoundManager>();
 		managers.AddComponent<UIManager>();
 		managers.AddComponent<TrackingBehaviour>();
-		managers.AddComponent<SocialServiceManager>().Initialize();
-		managers.AddComponent<Payment_Module>().Initialize();
+		managers.AddComponent<SocialServiceManager>();
+		managers.AddComponent<Payment_Module>();
+
+		// One frame on, the managers have run their Start, which SocialServiceManager needs before sign-in.
+		yield return null;
+		SingletoneMonobehaviour<SocialServiceManager>.Instance.Initialize();
+		SingletoneMonobehaviour<Payment_Module>.Instance.Initialize();
 
 		AppInitialize app = SingletoneMonobehaviour<AppInitialize>.Instance;
 		app.initializeAwakeScene(() => Report(RESULT.RECEIVED), () => Report(RESULT.NEED_UPDATE), () => Report(RESULT.NEED_FORCE_UPDATE));
