@@ -113,7 +113,7 @@ namespace UnityEngine
 				Time.deltaTime = 0f;
 				Time.timeScale = 1f;
 				QuitRequested = false;
-				Social.Active = new LocalPlatform();
+				Social.Active = new Local();
 				PlayerPrefs.Reset();
 				RenderSettings.Reset();
 				GUI.color = Gizmos.color = Color.white;

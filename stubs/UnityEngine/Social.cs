@@ -38,7 +38,7 @@ namespace UnityEngine
 {
 	public static class Social
 	{
-		public static ISocialPlatform Active { get; set; } = new LocalPlatform();
+		public static ISocialPlatform Active { get; set; } = new Local();
 
 		public static ILocalUser localUser => Active.localUser;
 
@@ -48,7 +48,7 @@ namespace UnityEngine
 	}
 
 	// The default platform: a local user, signed in by Authenticate, whose achievements are kept in memory.
-	sealed class LocalPlatform : ISocialPlatform, ILocalUser
+	public class Local : ISocialPlatform, ILocalUser
 	{
 		readonly Dictionary<string, Achievement> reported = new Dictionary<string, Achievement>();
 
