@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A treasure box taken in game, drawn with the chest's sprite. completeHandler is told when the box has
-/// been collected.
+/// A treasure box taken in game, drawn with the chest's sprite.
 /// </summary>
 public class TreasureBox : MonoBehaviour
 {
