@@ -19,7 +19,7 @@ namespace Prime31
 
 		// Nothing is owned; every asked id is on sale.
 		public static void queryInventory(string[] skus) => GoogleIABManager.InventoryFound(new List<GooglePurchase>(),
-			skus.Select(s => new GoogleSkuInfo { productId = s, title = s, price = "$0.99", priceAmountMicros = 990000, priceCurrencyCode = "USD" }).ToList());
+			skus.Select(s => new GoogleSkuInfo { productId = s, priceAmountMicros = 990000, priceCurrencyCode = "USD" }).ToList());
 
 		// No purchase is paid through the stand-in.
 		public static void purchaseProduct(string sku, string developerPayload) => GoogleIABManager.PurchaseFailed("not paid: " + sku, 1);
@@ -33,7 +33,7 @@ namespace Prime31
 			using (SHA256 sha = SHA256.Create())
 			{
 				string signature = Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(json)));
-				GoogleIABManager.Purchased(new GooglePurchase { productId = sku, developerPayload = developerPayload, originalJson = json, signature = signature });
+				GoogleIABManager.Purchased(new GooglePurchase { productId = sku, originalJson = json, signature = signature });
 			}
 		}
 	}
@@ -70,8 +70,6 @@ namespace Prime31
 		public string originalJson { get; internal set; }
 
 		public string signature { get; internal set; }
-
-		public string developerPayload { get; internal set; }
 	}
 
 	public class GoogleSkuInfo
@@ -81,9 +79,5 @@ namespace Prime31
 		public string priceCurrencyCode { get; internal set; }
 
 		public long priceAmountMicros { get; internal set; }
-
-		public string price { get; internal set; }
-
-		public string title { get; internal set; }
 	}
 }

@@ -56,11 +56,11 @@ namespace UnityEngine
 					prefs = new Dictionary<string, object>();
 					if (File.Exists(EngineHost.PlayerPrefsPath))
 					{
-						// One line per key: type (i, f or s), key and value, tab-separated and escaped.
+						// One line per key: type (i or f), key and value, tab-separated and escaped.
 						foreach (string[] f in File.ReadAllLines(EngineHost.PlayerPrefsPath).Select(l => l.Split('\t')))
 						{
 							string v = Uri.UnescapeDataString(f[2]);
-							prefs[Uri.UnescapeDataString(f[1])] = f[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : f[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+							prefs[Uri.UnescapeDataString(f[1])] = f[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)float.Parse(v, CultureInfo.InvariantCulture);
 						}
 					}
 				}
@@ -74,20 +74,12 @@ namespace UnityEngine
 
 		public static float GetFloat(string key, float defaultValue = 0f) => Prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 
-		public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-
 		public static void SetInt(string key, int value) => Prefs[key] = value;
 
 		public static void SetFloat(string key, float value) => Prefs[key] = value;
 
-		public static void SetString(string key, string value) => Prefs[key] = value;
-
-		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-
-		public static void DeleteAll() => Prefs.Clear();
-
 		public static void Save() => File.WriteAllLines(EngineHost.PlayerPrefsPath, Prefs.Select(p =>
-			(p.Value is int ? "i\t" : p.Value is float ? "f\t" : "s\t") + Uri.EscapeDataString(p.Key) + "\t"
+			(p.Value is int ? "i\t" : "f\t") + Uri.EscapeDataString(p.Key) + "\t"
 			+ Uri.EscapeDataString(p.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
 	}
 

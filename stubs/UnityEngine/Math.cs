@@ -15,12 +15,6 @@ namespace UnityEngine
 
 		public static Vector2 zero => new Vector2(0f, 0f);
 
-		public static Vector2 one => new Vector2(1f, 1f);
-
-		public static Vector2 up => new Vector2(0f, 1f);
-
-		public static Vector2 right => new Vector2(1f, 0f);
-
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
 		public Vector2 normalized
@@ -31,10 +25,6 @@ namespace UnityEngine
 				return m > 1e-5f ? this / m : zero;
 			}
 		}
-
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp(t, 0f, 1f);
-
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
@@ -242,8 +232,6 @@ namespace UnityEngine
 		public static Color black => new Color(0f, 0f, 0f, 1f);
 
 		public static Color white => new Color(1f, 1f, 1f, 1f);
-
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 	}
 
 	public struct Color32
@@ -291,8 +279,6 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(value, max));
 
 		public static float Abs(float f) => Math.Abs(f);
-
-		public static bool Approximately(float a, float b) => Math.Abs(a - b) <= 1e-6f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b)));
 	}
 
 	public static class Random

@@ -90,8 +90,6 @@ namespace UnityEngine.UI
 	{
 		internal List<UIVertex> stream = new List<UIVertex>();
 
-		public int currentVertCount => stream.Count;
-
 		public void Clear() => stream.Clear();
 
 		public void GetUIVertexStream(List<UIVertex> stream)
