@@ -35,7 +35,7 @@ namespace GameServerStub
 		public int GoldenBall { get; private set; }
 		public int BonusGoldenBall { get; private set; }
 		readonly List<Request> requests = new List<Request>();
-		List<string[]> cash;
+		List<static_cash_item> cash;
 		long lastTransId;
 		HttpListener listener;
 
@@ -59,8 +59,7 @@ namespace GameServerStub
 				s.Settings[kv.Key] = kv.Value;
 			s.GoldenBall = int.Parse(s.Settings["golden_ball"]);
 			s.BonusGoldenBall = int.Parse(s.Settings["bonus_golden_ball"]);
-			s.cash = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Table", "cash_table.txt"))
-				.Skip(1).Where(l => l.Trim() != "").Select(l => l.TrimEnd('\r').Split('\t')).ToList();
+			s.cash = new DataTable<static_cash_item>("cash_table").List;
 			s.listener = new HttpListener();
 			s.listener.Prefixes.Add(prefix);
 			s.listener.Start();
@@ -138,7 +137,7 @@ namespace GameServerStub
 					PushFlag = form["is_push_message"];
 					return new { retcode = (int)CONST.ERROR_CODE.OK };
 				case "requestBillingPage":
-					return new requestBillingPage { pid = cash.First(i => i[0] == form["cash_id"])[1], bridgeTransId = Interlocked.Increment(ref lastTransId) };
+					return new requestBillingPage { pid = cash.First(i => i.cash_id.ToString() == form["cash_id"]).pid_aos, bridgeTransId = Interlocked.Increment(ref lastTransId) };
 				case "checkBillingPage":
 					string pid = null;
 					try
@@ -149,7 +148,7 @@ namespace GameServerStub
 					{
 					}
 					var reply = new checkBillingPage { pid = pid };
-					string[] item = cash.FirstOrDefault(i => i[1] == pid);
+					static_cash_item item = cash.FirstOrDefault(i => i.pid_aos == pid);
 					if (item == null)
 					{
 						reply.retcode = (int)CONST.ERROR_CODE.INVALID_TRANSACTION;
@@ -157,8 +156,8 @@ namespace GameServerStub
 					}
 					else
 					{
-						GoldenBall += int.Parse(item[2]);
-						BonusGoldenBall += int.Parse(item[3]);
+						GoldenBall += item.golden_ball;
+						BonusGoldenBall += item.bonus_golden_ball;
 					}
 					reply.golden_ball = GoldenBall;
 					reply.bonus_golden_ball = BonusGoldenBall;
