@@ -22,7 +22,6 @@ public class TutorialManager : SingletoneMonobehaviour<TutorialManager>
 	/// </summary>
 	public void RequestSkip()
 	{
-		var steps = Singletone<DataTableManager>.Instance.tutorial_master_DataTable.List;
-		UserDataManager.TutorialStepIndex.Value = steps.Count == 0 ? 1 : steps[steps.Count - 1].id + 1;
+		UserDataManager.TutorialStepIndex.Value = UserDataManager.LastTutorialStep() + 1;
 	}
 }

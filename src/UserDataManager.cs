@@ -17,11 +17,19 @@ public class UserDataManager
 	public static MonsterInfos MonsterInfos = new MonsterInfos();
 
 	/// <summary>
+	/// The id of the last tutorial step, 0 when there is none.
+	/// </summary>
+	public static int LastTutorialStep()
+	{
+		var steps = Singletone<DataTableManager>.Instance.tutorial_master_DataTable.List;
+		return steps.Count == 0 ? 0 : steps[steps.Count - 1].id;
+	}
+
+	/// <summary>
 	/// The tutorial is done once the step index has passed the last tutorial step.
 	/// </summary>
 	public bool IsTutorialDone()
 	{
-		var steps = Singletone<DataTableManager>.Instance.tutorial_master_DataTable.List;
-		return steps.Count == 0 || TutorialStepIndex.Value > steps[steps.Count - 1].id;
+		return TutorialStepIndex.Value > LastTutorialStep();
 	}
 }
