@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The awake scene's start: creates the managers that the game keeps, then asks the server for the
-/// start-up info. Result tells which outcome came back.
+/// start-up info. Result tells which outcome came back; when the request fails, the scene's popup offers a retry.
 /// </summary>
 public class AwakeSceneStart : MonoBehaviour
 {
@@ -16,6 +16,9 @@ public class AwakeSceneStart : MonoBehaviour
 	}
 
 	public RESULT Result { get; private set; }
+
+	[SerializeField]
+	private Dlg_Awake_Popup _awakePopup;
 
 	IEnumerator Start()
 	{
@@ -36,6 +39,12 @@ public class AwakeSceneStart : MonoBehaviour
 
 		AppInitialize app = SingletoneMonobehaviour<AppInitialize>.Instance;
 		app.initializeAwakeScene(() => Report(RESULT.RECEIVED), () => Report(RESULT.NEED_UPDATE), () => Report(RESULT.NEED_FORCE_UPDATE));
+		// The start-up request is the only one that opens no popup of its own.
+		SingletoneMonobehaviour<TestServer>.Instance.OnFailWithoutPopup += packet =>
+		{
+			_awakePopup.InitMessage();
+			_awakePopup.Open("AWAKE_SCENE_NET_ERROR_TITLE", "AWAKE_SCENE_NET_ERROR_TEXT", app.loadInformation);
+		};
 		app.loadInformation();
 	}
 

@@ -29,6 +29,11 @@ public class TestServer : SingletoneMonobehaviour<TestServer>
 
 	List<Reply> mReplies = new List<Reply>();
 
+	/// <summary>
+	/// Told of each failed request that opens no popup, so that its sender can answer the failure.
+	/// </summary>
+	public event Action<QPacket> OnFailWithoutPopup;
+
 	string GetServerUrl()
 	{
 		string url = Environment.GetEnvironmentVariable(SERVER_URL_SETTING);
@@ -80,6 +85,8 @@ public class TestServer : SingletoneMonobehaviour<TestServer>
 				if (reply.Packet.open_popup)
 					SingletoneMonobehaviour<UIManager>.Instance.OpenConfirmPopUp(Util.Dial_Locale(LOCALE_INDEX.notice), reply.Error,
 						(popupId, answer) => SingletoneMonobehaviour<UIManager>.Instance.ClosePopUp(popupId));
+				else if (OnFailWithoutPopup != null)
+					OnFailWithoutPopup(reply.Packet);
 			}
 			else if (reply.Callback != null)
 			{

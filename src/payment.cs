@@ -7,12 +7,12 @@ public class payment
 {
 	public string productid;
 	public string currencyCode;
-	public float priceValue;
+	public double priceValue;
 
 	public payment(GoogleSkuInfo sku)
 	{
 		productid = sku.productId;
 		currencyCode = sku.priceCurrencyCode;
-		priceValue = sku.priceAmountMicros / 1000000f;
+		priceValue = sku.priceAmountMicros / 1000000d;
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using GameServerStub;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -5,14 +7,35 @@ using K = Dlg_Awake_Popup.AWAKE_EXCEPTION_KIND;
 
 public class AwakePopupTests : GameTest
 {
-	[Fact]
-	public void LocalizedTextsRetryAndQuit()
+	Server mServer;
+
+	public override void Dispose()
 	{
+		base.Dispose();
+		mServer?.Stop();
+		Environment.SetEnvironmentVariable(TestServer.SERVER_URL_SETTING, null);
+	}
+
+	[Fact]
+	public void FailedStartOpensPopupRetryAndQuit()
+	{
+		// A free loopback address with no server behind it yet.
+		mServer = Server.Start();
+		string url = mServer.Prefix;
+		mServer.Stop();
+		Environment.SetEnvironmentVariable(TestServer.SERVER_URL_SETTING, url);
 		var d = Make<Dlg_Awake_Popup>();
 		Text t = Make<Text>(), m = Make<Text>();
 		Set(d, "_title", t);
 		Set(d, "_message", m);
-		d.InitMessage();
+		d.gameObject.SetActive(false);
+		var start = Make<AwakeSceneStart>();
+		Set(start, "_awakePopup", d);
+		UserDataManager.GameConfigData.Language = SystemLanguage.Japanese;
+		RunUntil(() => d.gameObject.activeSelf);
+		Assert.Equal(new[] { "通信エラー", "サーバーに接続できませんでした。もう一度お試しください。" }, new[] { t.text, m.text });
+		Assert.Equal(AwakeSceneStart.RESULT.NONE, start.Result);
+
 		var loc = Singletone<TemporaryLocalizeStrings>.Instance;
 		foreach (var lang in new[] { SystemLanguage.English, SystemLanguage.Japanese })
 		{
@@ -25,20 +48,16 @@ public class AwakePopupTests : GameTest
 				Assert.DoesNotContain("AWAKE", t.text + m.text);
 			}
 		}
-		d.Open(0);
-		Assert.Equal("通信エラー", t.text);
 		UserDataManager.GameConfigData.Language = SystemLanguage.English;
 		d.Open(0);
 		Assert.Equal("Network Error", t.text);
 
-		bool called = false;
-		d.gameObject.SetActive(false);
-		d.Open("AWAKE_SCENE_NET_CHECK_TITLE", "other", () => called = d.gameObject.activeSelf == false);
-		Assert.True(d.gameObject.activeSelf);
-		Assert.Equal("Network Check", t.text);
-		Assert.Equal("other", m.text);
+		mServer = Server.Start(url);
 		d.OnClickRetryButton();
-		Assert.True(called);
+		Assert.False(d.gameObject.activeSelf);
+		RunUntil(() => start.Result != AwakeSceneStart.RESULT.NONE);
+		Assert.Equal(AwakeSceneStart.RESULT.RECEIVED, start.Result);
+		Assert.False(d.gameObject.activeSelf);
 		Assert.False(EngineHost.QuitRequested);
 		d.OnClickConfirmButton();
 		Assert.True(EngineHost.QuitRequested);

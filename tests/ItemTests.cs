@@ -22,10 +22,19 @@ public class ItemTests : GameTest
 		Assert.Equal(250, i.Next_Exp);
 		Assert.Equal(0.5f, i.Next_ExpBar_Vale());
 		Assert.False(i.Check_Max_Level());
-		i.Set_Level(10, 0);
+		i.Set_Level(4, 0);
 		Assert.True(i.Check_Max_Level());
 		Assert.Equal(1f, i.Next_ExpBar_Vale());
-		Assert.Equal(37, i.Attack.Value);
+		Assert.Equal(19, i.Attack.Value);
+		// Below max_level, equip_exp holds the next level, so the bar stays within 0 to 1.
+		foreach (var m in Singletone<DataTableManager>.Instance.equip_master_DataTable.List)
+			for (int lv = 1; lv < m.max_level; lv++)
+			{
+				var e = new ItemInfo(1, m.equip_id, 0, 0, 0, 0, 0, 0, 0);
+				e.Set_Level(lv, 0);
+				e.Set_Level(lv, e.Next_Exp - 1);
+				Assert.InRange(e.Next_ExpBar_Vale(), 0f, 1f);
+			}
 
 		var r = new ItemInfo(new RReward { id = 1002, key = 60, atk = 4, hp = 9 });
 		Assert.Equal(1, r.Level.Value);

@@ -88,7 +88,7 @@ public class PaymentTests : GameTest
 		GoogleIABManager.purchaseFailedEvent += (e, r) => failed = e;
 		mPay.RequestBilling(2, mProducts[0]);
 		RunUntil(() => failed != null);
-		Assert.Equal("requestBillingPage 2", mServer.Requests[0].Page + " " + mServer.Requests[0].Form["cash_id"]);
+		Assert.Equal("requestBillingPage 2 0.99", mServer.Requests[0].Page + " " + mServer.Requests[0].Form["cash_id"] + " " + mServer.Requests[0].Form["price_value"]);
 		Assert.Contains("goldenball_150", failed); // the server's pid for cash 2
 		Frames(3);
 		Assert.Equal(new object[] { 0, 100, 5, null }, new object[] { mPay.GetPurchaseCount(), UserDataManager.GoldenBall.Value, UserDataManager.GiftGoldenBall.Value, mGain });
@@ -99,7 +99,8 @@ public class PaymentTests : GameTest
 		var check = mServer.Requests.Last();
 		Assert.Equal(new[] { "checkBillingPage", p.originalJson, p.signature }, new[] { check.Page, check.Form["purchaseData"], check.Form["dataSignature"] });
 		Assert.Equal(new object[] { 150, 15, 60, p.productId, 0 }, new object[] { UserDataManager.GoldenBall.Value, UserDataManager.GiftGoldenBall.Value, mGain, mConsumed.Single().productId, mPay.GetPurchaseCount() });
-		Assert.Equal(p.productId, AppsFlyer.Events.Single(e => e.name == "af_purchase").values["af_content_id"]);
+		var af = AppsFlyer.Events.Single(e => e.name == "af_purchase").values;
+		Assert.Equal(new[] { p.productId, "0.99" }, new[] { af["af_content_id"], af["af_revenue"] });
 	}
 
 	[Fact]

@@ -1,4 +1,7 @@
-/* Stands in for the native sdlib_android sound library: a sound device that keeps banks and sounds in tables and plays no audio. */
+/* Stands in for the native sdlib_android sound library: a sound device that keeps banks and sounds in tables and plays no audio.
+   A one-shot sound (its bank does not loop) ends once started: it holds its entry only until a new sound finds the table
+   full, which then takes the entry of the one-shot started first, as a device frees a voice whose sound has ended. A
+   looping sound keeps its entry until it is stopped. */
 #include <string.h>
 
 #define MAX_BANKS 64
@@ -6,12 +9,14 @@
 
 /* Entry 0 of each table is unused: ids start at 1, 0 means none. */
 typedef struct { int used; int loop; } Bank;
+/* playing: the order in which the sound was started, 0 before its start. */
 typedef struct { int bank; int playing; int paused; float volume; } Sound;
 
 static Bank banks[MAX_BANKS + 1];
 static Sound sounds[MAX_SOUNDS + 1];
 static float master = 1.0f;
 static int lastSound;
+static int started;
 
 static Sound *sound(int id)
 {
@@ -24,6 +29,7 @@ int SdSoundSystem_Create(const char *config)
 	memset(sounds, 0, sizeof sounds);
 	master = 1.0f;
 	lastSound = 0;
+	started = 0;
 	return 0;
 }
 
@@ -61,26 +67,31 @@ int SdSoundSystem_RemoveData(int bank)
 	return 0;
 }
 
-/* Ids go round the table, so a stopped sound's id is not given again at once. */
+/* Ids go round the table, so a stopped sound's id is not given again at once. A full table gives up the entry of the
+   one-shot started first, or 0 when every entry loops or has not started. */
 int SdSoundSystem_CreateSound(int bank, int index)
 {
-	int n, id;
+	int n, id, ended = 0;
 	if (bank <= 0 || bank > MAX_BANKS || !banks[bank].used)
 		return 0;
 	for (n = 0; n < MAX_SOUNDS; n++)
 	{
 		id = (lastSound + n) % MAX_SOUNDS + 1;
 		if (!sounds[id].bank)
-		{
-			sounds[id].bank = bank;
-			sounds[id].playing = 0;
-			sounds[id].paused = 0;
-			sounds[id].volume = 1.0f;
-			lastSound = id;
-			return id;
-		}
+			break;
+		if (sounds[id].playing && !banks[sounds[id].bank].loop && (!ended || sounds[id].playing < sounds[ended].playing))
+			ended = id;
 	}
-	return 0;
+	if (n == MAX_SOUNDS)
+		id = ended;
+	if (!id)
+		return 0;
+	sounds[id].bank = bank;
+	sounds[id].playing = 0;
+	sounds[id].paused = 0;
+	sounds[id].volume = 1.0f;
+	lastSound = id;
+	return id;
 }
 
 int SdSoundSystem_SoundCtrl_Start(int id, int transTimeMSec)
@@ -88,7 +99,7 @@ int SdSoundSystem_SoundCtrl_Start(int id, int transTimeMSec)
 	Sound *s = sound(id);
 	if (!s)
 		return -1;
-	s->playing = 1;
+	s->playing = ++started;
 	return 0;
 }
 
