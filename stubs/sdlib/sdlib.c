@@ -67,8 +67,8 @@ int SdSoundSystem_RemoveData(int bank)
 	return 0;
 }
 
-/* Ids go round the table, so a stopped sound's id is not given again at once. A full table gives up the entry of the
-   one-shot started first, or 0 when every entry loops or has not started. */
+/* Ids go round the table, so a stopped sound's id is not given again at once. A full table gives 0 when it holds no
+   started one-shot. */
 int SdSoundSystem_CreateSound(int bank, int index)
 {
 	int n, id, ended = 0;
