@@ -58,8 +58,8 @@ public class Equip_Item_Infos
             }
             else
             {
-                // When no entry matches, no slot is added, so equip_infos can end up shorter than
-                // equip_status and slot indexes shift.
+                // When no entry matches, the slot holds null and counts as empty, so slot indexes
+                // stay in step with equip_status.
                 for (int s = 0; s < equipinfo.Count; s++)
                 {
                     if (_key == (long)equipinfo[s].equip_key)
@@ -68,6 +68,8 @@ public class Equip_Item_Infos
                         break;
                     }
                 }
+                if (equip_infos.Count < equip_status.Count)
+                    equip_infos.Add(null);
 
 
             }

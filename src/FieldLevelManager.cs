@@ -329,6 +329,14 @@ public class FieldLevelManager : MonoBehaviour
             mTreasureBox = lEffect.FindChild("TreasureBox").gameObject.GetComponent<SpriteRenderer>();
         }
         mTreasureBox.gameObject.SetActive(false);
+        if (aIsClearTreasure)
+        {
+            foreach (var lBox in mTreasureSpriteList)
+                Destroy(lBox.gameObject);
+            mTreasureSpriteList.Clear();
+            mTakeTreasureBoxCount = 0;
+            InGameScene.Instance.InGameUi.SetTreasureBoxCount(mTakeTreasureBoxCount);
+        }
         mSprite = Util.LoadTextureToSprite(
             Util.Get_ImgPath(IMG_PATH_TYPE.FIELDLEVEL_IMG, "FieldLevel_Ramp_02"));
         mSpriteLight = Util.LoadTextureToSprite(

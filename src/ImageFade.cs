@@ -126,8 +126,10 @@ public class ImageFade : MonoBehaviour
     /// 초기화
     void Awake()
     {
-        // A limit of 1 means a fade runs over the whole clip.
+        // A limit of 1 means a fade runs over the whole clip; the speed starts at the 0.6 second
+        // baseline.
         mAlphaLimite = 1f;
+        mFadeSpeed = 1f;
         mFadeAnimator = GetComponent<Animator>();
         mFadeImage = GetComponent<Image>();
     }
@@ -152,9 +154,8 @@ public class ImageFade : MonoBehaviour
 
         AnimatorStateInfo vInfo = mFadeAnimator.GetCurrentAnimatorStateInfo(0);
 
-        // The end is only detected in the state named TutorialColorFade. In any other state
-        // IsFading stays true.
-        if (!vInfo.IsName("TutorialColorFade"))
+        // The end is only detected in the state named by AnimationStateName.
+        if (!vInfo.IsName(AnimationStateName))
         {
             return;
         }

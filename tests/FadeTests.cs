@@ -12,9 +12,9 @@ public class FadeTests : GameTest
 		var a = go.AddComponent<Animator>();
 		go.AddComponent<Image>();
 		var f = go.AddComponent<ImageFade>();
-		f.AnimationStateName = "TutorialColorFade";
+		f.AnimationStateName = "BG_Far";
 		f.SetAlphaLimite(.5f);
-		f.SetFade(true, .6f);
+		f.SetFade(true);
 		Assert.Equal(1f, a.GetFloat("FadeSpeed"));
 		Frames(2, .25f);
 		Assert.True(f.IsFading());
@@ -27,7 +27,7 @@ public class FadeTests : GameTest
 		Assert.True(f.IsFading());
 		Frames(1, .25f);
 		Assert.False(f.IsFading());
-		Assert.True(a.GetCurrentAnimatorStateInfo(0).IsName("TutorialColorFade"));
+		Assert.True(a.GetCurrentAnimatorStateInfo(0).IsName("BG_Far"));
 	}
 
 	[Fact]

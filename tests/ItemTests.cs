@@ -105,6 +105,8 @@ public class ItemTests : GameTest
 			Assert.Equal(new[] { 0, 0, 7, 0, 0, 0 }, new[] { -1, 0, 1, 2, 3, 4 }.Select(s.getEquipSkillIndex));
 			Assert.Equal(6ul, s.Get_Slot_Uid(3));
 		}
+		foreach (var s in new[] { new Equip_Item_Infos("9,6"), new Equip_Item_Infos("9,6", rs) })
+			Assert.Equal(new[] { 0ul, 6ul }, new[] { 0, 1 }.Select(s.Get_Slot_Uid));
 	}
 
 	[Fact]
