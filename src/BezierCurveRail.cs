@@ -175,7 +175,7 @@ public class BezierCurveRail : MonoBehaviour
 		vecUV[2] = new Vector2(0f, 1f);
 		vecUV[3] = new Vector2(1f, 1f);
 
-		int nTemp = 0;
+		int nLastUVIndex = 0;
 
 		// Each quad gets UVs 0..1 across and 0..1 along, so the texture repeats once per segment
 		// instead of stretching over the whole rail.
@@ -185,10 +185,10 @@ public class BezierCurveRail : MonoBehaviour
 			vecUV[i * 2 + 1] = new Vector2(1f, 0f);
 			vecUV[i * 2 + 2] = new Vector2(0f, 1f);
 			vecUV[i * 2 + 3] = new Vector2(1f, 1f);
-			nTemp = i * 2 + 3;
+			nLastUVIndex = i * 2 + 3;
 		}
 
-		for(int i = nTemp ; i < vecVertex.Length; i ++)
+		for(int i = nLastUVIndex ; i < vecVertex.Length; i ++)
 		{
 			if (i % 4 == 0) vecUV[i] = new Vector2(0f, 0f);
 			else if (i % 4 == 1) vecUV[i] = new Vector2(1f, 0f);

@@ -27,20 +27,20 @@ public class ExploreInfos
         _dictionary[id].Explore_State.Value = state;
     }
 
-    public void Add(ExploreInfo explore_id)
+    public void Add(ExploreInfo explore_info)
     {
         // The list takes duplicates even though AddToDictionary rejects a repeated uid, so a
         // duplicate shows in List but not in lookups.
-        _infos.Add(explore_id);
+        _infos.Add(explore_info);
 
-        AddToDictionary(explore_id);
+        AddToDictionary(explore_info);
     }
 
-    public void Remove(ExploreInfo explore_id)
+    public void Remove(ExploreInfo explore_info)
     {
-        _infos.Remove(explore_id);
+        _infos.Remove(explore_info);
 
-        _dictionary.Remove(explore_id.Explore_Uid.Value);
+        _dictionary.Remove(explore_info.Explore_Uid.Value);
     }
 
     public ExploreInfo GetData(int explore_id)
@@ -71,15 +71,15 @@ public class ExploreInfos
         Util.Invoke(OnChangeEvent);
     }
 
-    void AddToDictionary(ExploreInfo explore_id)
+    void AddToDictionary(ExploreInfo explore_info)
     {
-        if (true == _dictionary.ContainsKey(explore_id.Explore_Uid.Value))
+        if (true == _dictionary.ContainsKey(explore_info.Explore_Uid.Value))
         {
-            JJDebug.LogError("Same Explore UId " + explore_id.Explore_Uid.Value);
+            JJDebug.LogError("Same Explore UId " + explore_info.Explore_Uid.Value);
             return;
         }
 
-        _dictionary.Add(explore_id.Explore_Uid.Value, explore_id);
+        _dictionary.Add(explore_info.Explore_Uid.Value, explore_info);
     }
     /// <summary>
     /// 해당 캐릭터 탐색종료했는지 체크

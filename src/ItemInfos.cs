@@ -106,8 +106,8 @@ public class ItemInfos
         }
         int valuecount = 15;
         // Ceiling division into rows of 15: 31 items need 3 rows, the last holding one item.
-        int paencount = (itemlist.Count / valuecount) + (itemlist.Count % valuecount == 0 ? 0 : 1);
-        for (int i = 0; i < paencount; i++)
+        int linecount = (itemlist.Count / valuecount) + (itemlist.Count % valuecount == 0 ? 0 : 1);
+        for (int i = 0; i < linecount; i++)
         {
             GameObject line = ResourceManager.Instance.Prefab_Create("prefab_ui_Item_characterthumb", false) as GameObject;
             Util.LinkTransform(parent, line.transform);

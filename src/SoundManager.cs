@@ -151,15 +151,15 @@ public class SoundManager : SingletoneMonobehaviour<SoundManager>
 		// 리소스 등록 함수 호출.
 		int nRetBankID	= SdLibAPI.SdSoundSystem_AddData(pResourceData);
 		
-		var data2 = new CRegisterData();
-		data2.nBankID = nRetBankID;
-		data2.pResourceData = pResourceData;
-		data2.bIsStream = false;
-		data2.strFileName = strResourcePath;
+		var registerData = new CRegisterData();
+		registerData.nBankID = nRetBankID;
+		registerData.pResourceData = pResourceData;
+		registerData.bIsStream = false;
+		registerData.strFileName = strResourcePath;
 		
-		_lstRegisterBankData.Add(soundIndex, data2);
+		_lstRegisterBankData.Add(soundIndex, registerData);
 
-		return data2;
+		return registerData;
 	}
 
 	//! 리소스 제거(언로딩)
