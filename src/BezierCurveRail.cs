@@ -159,7 +159,7 @@ public class BezierCurveRail : MonoBehaviour
 		{
 			// t runs from 0 to 1 in nCount steps, so the first and last points land exactly on the
 			// first and last nodes.
-			_vecBezierCurvePoint[i] = _BezierCurvePoint((float)i / (float)nCount, vecNodePosition);
+			_vecBezierCurvePoint[i] = _BezierCurvePoint((float)i / nCount, vecNodePosition);
 		}
 	}
 

@@ -139,7 +139,7 @@ public class Equip_Item_Infos
 
     public ulong Get_Slot_Uid(int index)
     {
-        return (ulong)(equip_infos[index] == null ? 0 : equip_infos[index].UId );
+        return equip_infos[index] == null ? 0 : equip_infos[index].UId;
     }
 
     /// <summary>

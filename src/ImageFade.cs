@@ -72,8 +72,6 @@ public class ImageFade : MonoBehaviour
         float vSpeed = Mathf.Abs(mFadeSpeed);
         float vStart = 0f;
 
-        AnimatorStateInfo vInfo = mFadeAnimator.GetCurrentAnimatorStateInfo(0);
-
         if (iIsIn)
         {
             mFadeSpeed = vSpeed;

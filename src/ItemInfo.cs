@@ -154,7 +154,7 @@ public class ItemInfo
         B_Lucky.Value = data.luck;
         B_sp.Value = data.sp;
         // Only the exact string "y" means equipped.
-        isRegist = data.is_equiped == "y" ? true : false;
+        isRegist = data.is_equiped == "y";
         gettime = data.create_date;
         isNew = false;
         Set_Equip_Level();
@@ -220,7 +220,7 @@ public class ItemInfo
         // 75/150 = 0.5.
         int cur_exp = default_exp - curlevel_exp;
       
-        return (float)cur_exp / (float)level_exp;
+        return (float)cur_exp / level_exp;
     }
 
     public ulong Check_Use()

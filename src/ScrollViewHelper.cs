@@ -57,7 +57,7 @@ public class ScrollViewHelper : MonoBehaviour
             {
                 continue;
             }
-            float content_h = item.RectTransform.sizeDelta.y / 1.0f;
+            float content_h = item.RectTransform.sizeDelta.y;
             h -= content_h;
             item.RectTransform.localPosition = new Vector3(w, h, item.RectTransform.localPosition.z);
             // Each item steps down by its own height plus its height with sub items, less a

@@ -88,10 +88,8 @@ public class SocialServiceManager : SingletoneMonobehaviour<SocialServiceManager
 			int lAchievementCount = lAchievements.Count;
 			for (int lAchievementIndex = 0; lAchievementIndex < lAchievementCount; lAchievementIndex++) 
 			{
-				string lAndroidAchievementId = string.Empty;
-
 				static_achievements_item lCurrentMissionData = lAchievements[lAchievementIndex];
-				lAndroidAchievementId = lCurrentMissionData.AchievementID_Android;
+				string lAndroidAchievementId = lCurrentMissionData.AchievementID_Android;
 
 				if (lAndroidAchievementId == string.Empty) 
 				{
@@ -134,8 +132,7 @@ public class SocialServiceManager : SingletoneMonobehaviour<SocialServiceManager
 			for (int lAchievementIndex = 0; lAchievementIndex < lAchievementCount; lAchievementIndex++) 
 			{
 				static_achievements_item lCurrentMissionData = lAchievements[lAchievementIndex];
-				string lAndroidAchievementId = string.Empty;
-				lAndroidAchievementId = lCurrentMissionData.AchievementID_Android;
+				string lAndroidAchievementId = lCurrentMissionData.AchievementID_Android;
 				
 				if (lAndroidAchievementId == string.Empty) 
 				{
@@ -150,7 +147,7 @@ public class SocialServiceManager : SingletoneMonobehaviour<SocialServiceManager
 				
 				// Level progress is a percentage capped at 100, e.g. level 3 toward a Value of 12
 				// gives 3 / 12 * 100 = 25.
-				double lPercent = iLevel >= lCurrentMissionData.Value ? 100.0d : (float)iLevel / (float)lCurrentMissionData.Value * 100.0d;
+				double lPercent = iLevel >= lCurrentMissionData.Value ? 100.0d : (float)iLevel / lCurrentMissionData.Value * 100.0d;
 				Social.ReportProgress(lAndroidAchievementId, lPercent, null);
 				DebugLog.Debug("SocialServiceManager: Report progress " + lAndroidAchievementId + " = " + lPercent);
 			}

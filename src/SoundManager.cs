@@ -140,12 +140,12 @@ public class SoundManager : SingletoneMonobehaviour<SoundManager>
 		
 		if(null == txtAssets)
 		{
-			JJDebug.Log("SoundManager.RegisterBank(" + soundIndex + ") false, Not Find Resource File " + "Sounds/daltalor/" + strResourcePath + ".akb.bytes");
+			JJDebug.Log("SoundManager.RegisterBank(" + soundIndex + ") false, Not Find Resource File " + _strDefaultResourcePath + strResourcePath + ".akb.bytes");
 			return null;
 		}
 
 		// 등록할 리소스 파일 로드후 네이티브의 리소스 관리 핸들을 받는다.
-		byte[] btResourceData = (txtAssets as TextAsset).bytes;
+		byte[] btResourceData = txtAssets.bytes;
 		IntPtr pResourceData  =  Marshal.AllocHGlobal(txtAssets.bytes.Length);
 		Marshal.Copy(btResourceData, 0, pResourceData, txtAssets.bytes.Length);
 		// 리소스 등록 함수 호출.
