@@ -55,9 +55,9 @@ public class Character_Sort : MonoBehaviour {
 		{
             SystemLanguage lgs = UserDataManager.GameConfigData.Language;
 
-            // Japanese and Korean pick entry 0 (JAPAN); every other language picks 1 (ENGLISH).
+            // Japanese and Korean pick the JAPAN entry; every other language picks ENGLISH.
             // The Locale list reuses the GETTIME and ATTACK keys for these two entries.
-            CurrentMainSort = (SORT_INDEX)(lgs == SystemLanguage.Japanese ? 0 : lgs == SystemLanguage.Korean ? 0 : 1);
+            CurrentMainSort = lgs == SystemLanguage.Japanese ? SORT_INDEX.GETTIME : lgs == SystemLanguage.Korean ? SORT_INDEX.GETTIME : SORT_INDEX.ATTACK;
 			sort_indexs.Add(SORT_INDEX.GETTIME, "JAPAN");
 			sort_indexs.Add(SORT_INDEX.ATTACK, "ENGLISH");
 		}

@@ -28,7 +28,7 @@ public class GimmickSpeedController : GimmickController
     protected override void OnTriggerEnter2D(Collider2D col)
     {
 
-        JJDebug.Log("GimmickWarpHoleInController : OnTriggerEnter2D");
+        JJDebug.Log("GimmickSpeedController : OnTriggerEnter2D");
 
         base.OnTriggerEnter2D(col);
 

@@ -96,7 +96,7 @@ public class Payment_Module : SingletoneMonobehaviour<Payment_Module> {
 		QPacket aPacket = new QPacket("requestBillingPage", PACKET_TYPE.POST);
 		aPacket.Params.Add("cash_id", iCashID.ToString());
 		aPacket.Params.Add("price_locale", iPayment.currencyCode);
-		// "R" round-trip format keeps the full float value, so the server can reproduce the exact
+		// "R" round-trip format keeps the full value, so the server can reproduce the exact
 		// price.
 		aPacket.Params.Add("price_value", iPayment.priceValue.ToString("R")); //"R" - round tirip format
 		TestServer.Instance.Send(aPacket, OnRequestBilling, false);

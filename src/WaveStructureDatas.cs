@@ -22,7 +22,7 @@ public class WaveStructureDatas
 		foreach (var data in List)
 		{
 			if (_dictionary.ContainsKey(data.WaveId))
-				Debug.LogError("Same Stage ID : " + data.WaveId);
+				Debug.LogError("Same Wave ID : " + data.WaveId);
 			else
 				_dictionary.Add(data.WaveId, data);
 		}
