@@ -298,8 +298,6 @@ public class FieldLevelManager : MonoBehaviour
         // sized to the four level lamps.
         mStackSlotCount = 0;
         mIsInit = true;
-        mTakeTreasureBoxCount = 0;
-        InGameScene.Instance.InGameUi.SetTreasureBoxCount(mTakeTreasureBoxCount);
         mFieldLevelLvStageCount = 0;
         mFieldLevelLv = 0;
         mFieldLevelCountList = new GameObject[4];

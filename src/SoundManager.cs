@@ -146,8 +146,8 @@ public class SoundManager : SingletoneMonobehaviour<SoundManager>
 
 		// 등록할 리소스 파일 로드후 네이티브의 리소스 관리 핸들을 받는다.
 		byte[] btResourceData = txtAssets.bytes;
-		IntPtr pResourceData  =  Marshal.AllocHGlobal(txtAssets.bytes.Length);
-		Marshal.Copy(btResourceData, 0, pResourceData, txtAssets.bytes.Length);
+		IntPtr pResourceData  =  Marshal.AllocHGlobal(btResourceData.Length);
+		Marshal.Copy(btResourceData, 0, pResourceData, btResourceData.Length);
 		// 리소스 등록 함수 호출.
 		int nRetBankID	= SdLibAPI.SdSoundSystem_AddData(pResourceData);
 		
