@@ -57,7 +57,7 @@ public class Character_Sort : MonoBehaviour {
 
             // Japanese and Korean pick the JAPAN entry; every other language picks ENGLISH.
             // The Locale list reuses the GETTIME and ATTACK keys for these two entries.
-            CurrentMainSort = lgs == SystemLanguage.Japanese ? SORT_INDEX.GETTIME : lgs == SystemLanguage.Korean ? SORT_INDEX.GETTIME : SORT_INDEX.ATTACK;
+            CurrentMainSort = lgs == SystemLanguage.Japanese || lgs == SystemLanguage.Korean ? SORT_INDEX.GETTIME : SORT_INDEX.ATTACK;
 			sort_indexs.Add(SORT_INDEX.GETTIME, "JAPAN");
 			sort_indexs.Add(SORT_INDEX.ATTACK, "ENGLISH");
 		}
